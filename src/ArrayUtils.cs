@@ -21,7 +21,7 @@ class ArrayUtils {
     }
 
 	public static bool HasAny<T>(T[] array, Predicate<T> predicate) {
-		return Array.Find(array, predicate) != null;
+		return Array.Exists(array, predicate);
 	}
 
     public static T[] Sort<T>(T[] array, IComparer<T> comparer) {

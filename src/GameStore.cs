@@ -70,6 +70,14 @@ public class GameStore : MonoBehaviour, Store.Listener {
         if(debug) {
             Debug.Log("OnPurchase " + response.ok);
         }
+
+        if(forceConsume) {
+            forceConsume = false;
+            if(response.ok) {
+                Store.Get().Consume(response.sku, response.token);
+            }
+            return;
+        }
         
         if(response.ok) {
             App.Get().ChangeToFullVersion();

@@ -5,14 +5,14 @@ using Object = UnityEngine.Object;
 
 using UnityEngine;
 
-public class Utils {
+public static class Utils {
 	public static T Instantiate<T>(GameObject prefab) where T : Component {
 		GameObject inst = UnityEngine.Object.Instantiate(prefab) as GameObject;
 		inst.name = prefab.name;
 		return inst.GetComponent<T>();
 	}
 
-	public static Vector3 SetZ(Vector3 v, float z) {
+	public static Vector3 SetZ(this Vector3 v, float z) {
 		v.z = z;
 		return v;
 	}
