@@ -33,7 +33,7 @@ public class Store : MonoBehaviour, StoreDefinition {
                 owned = sku;
                 purchases++;
             }
-            listener.OnPurchase(Owned(paid ? "ok" : "canceled"));
+            listener.OnPurchase(Owned("canceled"));
         });
     }
 

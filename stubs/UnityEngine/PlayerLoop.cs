@@ -90,10 +90,11 @@ namespace UnityEngine {
                 object current = r.body.Current;
                 bool due = current is WaitForEndOfFrame ? endOfFrame
                     : !endOfFrame && r.frame < frame && Time.time >= r.until;
-                if(!r.owner.gameObject.Live || due) {
+                bool live = r.owner.gameObject.Live;
+                if(!live || due) {
                     routines.Remove(r);
                 }
-                if(r.owner.gameObject.Live && due) {
+                if(live && due) {
                     Step(r);
                 }
             }
