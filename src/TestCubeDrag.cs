@@ -6,7 +6,7 @@ public class TestCubeDrag : MonoBehaviour {
 
 	protected float delta = 0.5f;
 	protected float pressedDelta;
-	protected float mouseSpeed = 2f/Screen.height;
+	protected float mouseSpeed;
 
 	public float idleCurveSpeed = 1;
 
@@ -38,6 +38,10 @@ public class TestCubeDrag : MonoBehaviour {
 
 	private void NeighborStop(TestCubeDrag other){
 		neighborForce = false;
+	}
+
+	private void Awake(){
+		mouseSpeed = 2f/Screen.height;
 	}
 
 	private void Update(){

@@ -55,6 +55,7 @@ public class ToolTests : Scene {
     public void Helpers() {
         Assert.False(ArrayUtils.HasAny(new int[] { 1, 2 }, x => x > 5));
         Assert.True(ArrayUtils.HasAny(new int[] { 1, 2 }, x => x > 1));
+        Assert.True(ArrayUtils.HasAny(new string[] { "a", null }, x => x == null));
         Assert.Equal("Hi Bob :x", Utils.Replace("Hi :name :x", "name", "Bob", "x"));
         Assert.Equal("[a=1, b=]", Utils.ToString(new Dictionary<string, string> { { "a", "1" }, { "b", "" } }));
         Assert.Equal("[]", Utils.ToString(new Dictionary<string, string>()));
