@@ -53,8 +53,8 @@ public class TestCubeDrag : MonoBehaviour {
 		}
 
 		var t01 = Delta01();
-		// Folds the fraction into 0..1..0, peaking at 0.5, so one curve serves both halves. Line
-		// 98 unfolds it.
+		// Folds the fraction into 0..1..0, peaking at 0.5, so one curve serves both halves. The
+		// final01 line below unfolds it.
 		var forward = (t01 <= 0.5f ? t01 : 1-t01) * 2;
 
 		float curved;
@@ -65,12 +65,11 @@ public class TestCubeDrag : MonoBehaviour {
 			curved = idleCurve.Evaluate(forward);
 		}
 
-		var final01 = ((t01 <= 0.5f ? curved : 2-curved)) * 0.5f;
+		var final01 = (t01 <= 0.5f ? curved : 2-curved) * 0.5f;
 		var ang = final01 * angleBetween - angleBetween * 0.5f;
 
 		var target = angles[Current()] - ang;
-		var a = Quaternion.AngleAxis(target, Vector3.left);
-		transform.rotation = a;
+		transform.rotation = Quaternion.AngleAxis(target, Vector3.left);
 	}
 
 	private void OnDrag(Vector2 delta){
