@@ -7,24 +7,24 @@ public class StoreTestGui : MonoBehaviour {
 		// The panel fills the left half of the screen, and each button is an eighth of the screen
 		// height.
 		int half = Screen.width/2;
-		int fit = Screen.height;
-		int button = fit/8;
-		GUILayout.BeginArea(new Rect(0, 0, half, fit));
+		int height = Screen.height;
+		int buttonHeight = height/8;
+		GUILayout.BeginArea(new Rect(0, 0, half, height));
 
 		GUILayout.Label ("Full: " + App.Get ().IsFull());
 		GUILayout.Label ("Status: " + status);
 
-		if(GUILayout.Button("Reset", GUILayout.Height(button))){
+		if(GUILayout.Button("Reset", GUILayout.Height(buttonHeight))){
 			Prefs.Get().DeleteAll();
 		}
 
-		if(GUILayout.Button("Buy", GUILayout.Height(button))){
+		if(GUILayout.Button("Buy", GUILayout.Height(buttonHeight))){
 			// Set the listener before Buy so this object can receive status updates.
 			GameStore.Get().listener = gameObject;
 			GameStore.Get().Buy();
 		}
 
-		if(GUILayout.Button("Consume", GUILayout.Height(button))){
+		if(GUILayout.Button("Consume", GUILayout.Height(buttonHeight))){
 			GameStore.Get().ForceConsume();
 		}
 

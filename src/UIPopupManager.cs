@@ -69,8 +69,8 @@ public class UIPopupManager : MonoBehaviour {
 	}
 
 	void Start() {
-		foreach(Transform children in transform) {
-			panels.AddLast(children.gameObject);
+		foreach(Transform child in transform) {
+			panels.AddLast(child.gameObject);
 		}
 	}
 
