@@ -8,9 +8,7 @@ public class GuiUtils {
 	}
 
 	public static float GetScreenRatio(UIRoot root) {
-		var rootHeight = root.activeHeight;
-		var screenHeight = Screen.height;
-		return ((float) rootHeight) / screenHeight;
+		return (float) root.activeHeight / Screen.height;
 	}
 
 	public static Vector2 GetScreenCenter(UIRoot root) {
